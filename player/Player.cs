@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static System.FormattableString;
@@ -120,6 +121,17 @@ public class Player
                 privacy.AddComponent<BoxCollider2D>().size = new Vector2(1.0f, 0.2f);
                 privacy.AddComponent<Title_PrivacyLink>();
                 break;
+            case "game":
+                // The figures stand at x -0.96 to 0.96, y 0 to 1.32; the OK button is clear of them.
+                Game_FinishJudge judge = Make("backg", 0, 0).AddComponent<Game_FinishJudge>();
+                judge.monaChr = Arts("mona_", 3);
+                Make("AngelParent", 0, 0).AddComponent<Game_AngelBorn>().Chr = Arts("angel_", 8);
+                Make("Mona_1", -1.6f, 1.8f).AddComponent<SpriteRenderer>().sprite = judge.monaChr[0];
+                Label("CharParent_ScoreNC", -1.9f, 2.2f);
+                Label("CharParent_Score", -1.4f, 2.2f);
+                Label("CharParent_CountD", 0, 0);
+                Tap("Button_OK", 0, -0.8f);
+                break;
         }
     }
 
@@ -151,6 +163,11 @@ public class Player
         return new Sprite { name = name };
     }
 
+    private static Sprite[] Arts(string prefix, int count)
+    {
+        return Enumerable.Range(0, count).Select(i => Art(prefix + i)).ToArray();
+    }
+
     private static float Number(string text)
     {
         return float.Parse(text, CultureInfo.InvariantCulture);
@@ -159,7 +176,8 @@ public class Player
     private static string Describe(GameObject o)
     {
         Vector3 p = o.transform.position;
-        string line = Invariant($"{o.name} ({p.x:0.##}, {p.y:0.##})");
+        // Rounded first, so that a sum such as -0.4 + 0.4 shows as 0, not -0.
+        string line = Invariant($"{o.name} ({Math.Round(p.x, 2) + 0.0:0.##}, {Math.Round(p.y, 2) + 0.0:0.##})");
         SpriteRenderer sr = o.GetComponent<SpriteRenderer>();
         if (sr != null)
         {

@@ -39,7 +39,12 @@ public class Session
     /// <summary>A tap on the named object's position.</summary>
     public string Click(string name)
     {
-        Vector3 p = GameObject.Find(name).transform.position;
+        return Click(GameObject.Find(name));
+    }
+
+    public string Click(GameObject target)
+    {
+        Vector3 p = target.transform.position;
         return Run(Invariant($"click {p.x} {p.y}"));
     }
 
