@@ -88,9 +88,13 @@ public class Player
     /// <summary>The objects of each scene that the scripts find, by name, with their components.</summary>
     private void Build(string scene)
     {
-        GameObject fade = Make("Fade", 0, 0);
-        fade.AddComponent<SpriteRenderer>().color = new Color(0, 0, 0);
-        fade.AddComponent<FadeChange>();
+        // The game's own scenes are covered by a fade; the ranking asset's sample scenes are not.
+        if (scene != "scoreboard" && scene != "SampleGame")
+        {
+            GameObject fade = Make("Fade", 0, 0);
+            fade.AddComponent<SpriteRenderer>().color = new Color(0, 0, 0);
+            fade.AddComponent<FadeChange>();
+        }
         switch (scene)
         {
             case "logo":
@@ -131,6 +135,29 @@ public class Player
                 Label("CharParent_Score", -1.4f, 2.2f);
                 Label("CharParent_CountD", 0, 0);
                 Tap("Button_OK", 0, -0.8f);
+                break;
+            case "submiti":
+            case "submitii":
+                Make("Submit_ButtonCtrl", 0, 0).AddComponent<Submit_ButtonCtrl>();
+                Submit_NameSend nameSend = Make("Submit_NameSend", 0, 0).AddComponent<Submit_NameSend>();
+                Label("CharParent_SScoreNC", -0.48f, 1.6f);
+                Make("YourScore", -0.8f, 1.0f).AddComponent<Text>();
+                Make("NameSpace", -0.8f, 0.4f).AddComponent<InputField>();
+                Make("Send", 0.8f, 0.4f).AddComponent<Button>().onClick = nameSend.NSend;
+                Tap("Button_OK", 0, -0.8f);
+                break;
+            case "ranking":
+                Make("GameI_Ranking", -1.2f, 1.6f).AddComponent<Text>();
+                Make("GameII_Ranking", 0.4f, 1.6f).AddComponent<Text>();
+                Make("Ranking_ButtonCtrl", 0, 0).AddComponent<Ranking_ButtonCtrl>();
+                Label("CharParent_GameINC", -1.2f, 2.0f);
+                Label("CharParent_GameIINC", 0.4f, 2.0f);
+                break;
+            case "scoreboard":
+                SampleScoreBoard board = Make("SampleScoreBoard", 0, 0).AddComponent<SampleScoreBoard>();
+                board.scoreBoardText = Make("ScoreBoardText", 0, 1.0f).AddComponent<Text>();
+                board.playerCounter = Make("PlayerCounter", 0, -1.0f).AddComponent<Text>();
+                Make("BackButton", 0, -2.0f).AddComponent<Button>().onClick = board.BackToMainGame;
                 break;
         }
     }

@@ -6,7 +6,7 @@ using Xunit;
 public class GameTests
 {
     /// <summary>From the title into a mode, through the fade-in and the countdown to the first figures.</summary>
-    private static Session Play(string button)
+    internal static Session Play(string button)
     {
         Session s = Session.AtTitle();
         s.Click(button);
@@ -16,17 +16,17 @@ public class GameTests
         return s;
     }
 
-    private static Game_AngelCtrl[] Figures()
+    internal static Game_AngelCtrl[] Figures()
     {
         return Engine.objects.Select(o => o.GetComponent<Game_AngelCtrl>()).Where(a => a != null).ToArray();
     }
 
-    private static string Tap(Session s, bool right)
+    internal static string Tap(Session s, bool right)
     {
         return s.Click(Figures().First(a => a.GetAngelF() == right && a.GetHap() == 0).gameObject);
     }
 
-    private static string Chips(string name)
+    internal static string Chips(string name)
     {
         return string.Join(",", Engine.objects.Where(o => o.transform.parent?.gameObject.name == name)
             .Select(o => o.GetComponent<SpriteRenderer>().sprite?.name));

@@ -16,6 +16,8 @@ public class Session
     public Session(params string[] commands)
     {
         Console.SetOut(output);
+        // The ranking boards stand in for a server that lasts the whole run; each session is a run.
+        QuickRanking.boards.Clear();
         player = new Player();
         Run(commands);
     }
