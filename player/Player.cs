@@ -88,8 +88,9 @@ public class Player
     /// <summary>The objects of each scene that the scripts find, by name, with their components.</summary>
     private void Build(string scene)
     {
-        // The game's own scenes are covered by a fade; the ranking asset's sample scenes are not.
-        if (scene != "scoreboard" && scene != "SampleGame")
+        // The game's own scenes are covered by a fade; the ranking asset's sample and unknown scenes
+        // are not.
+        if ("logo title game submiti submitii ranking manual stest".Split(' ').Contains(scene))
         {
             GameObject fade = Make("Fade", 0, 0);
             fade.AddComponent<SpriteRenderer>().color = new Color(0, 0, 0);
@@ -149,9 +150,26 @@ public class Player
             case "ranking":
                 Make("GameI_Ranking", -1.2f, 1.6f).AddComponent<Text>();
                 Make("GameII_Ranking", 0.4f, 1.6f).AddComponent<Text>();
+                goto case "manual";
+            case "manual":
                 Make("Ranking_ButtonCtrl", 0, 0).AddComponent<Ranking_ButtonCtrl>();
                 Label("CharParent_GameINC", -1.2f, 2.0f);
                 Label("CharParent_GameIINC", 0.4f, 2.0f);
+                break;
+            case "stest":
+                Make("STest_ButtonCtrl", 0, 0).AddComponent<STest_ButtonCtrl>();
+                Label("CharParent_STestNC", -0.4f, 2.2f);
+                Label("CharParent_BGMNC", -1.6f, 1.2f);
+                Label("CharParent_BGMTrack", -1.0f, 1.2f);
+                Label("CharParent_SENC", -1.6f, 0.4f);
+                Label("CharParent_SETrack", -1.0f, 0.4f);
+                Tap("Button_BPrev", -0.2f, 1.2f);
+                Tap("Button_BNext", 0.4f, 1.2f);
+                Tap("Button_BPlay", 1.0f, 1.2f);
+                Tap("Button_SPrev", -0.2f, 0.4f);
+                Tap("Button_SNext", 0.4f, 0.4f);
+                Tap("Button_SPlay", 1.0f, 0.4f);
+                Tap("Button_OK", 0, -0.8f);
                 break;
             case "scoreboard":
                 SampleScoreBoard board = Make("SampleScoreBoard", 0, 0).AddComponent<SampleScoreBoard>();
