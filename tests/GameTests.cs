@@ -8,9 +8,8 @@ public class GameTests
     /// <summary>From the title into a mode, through the fade-in and the countdown to the first figures.</summary>
     internal static Session Play(string button)
     {
-        Session s = Session.AtTitle();
-        s.Click(button);
-        s.Run("wait 105", "wait 278");
+        Session s = Session.Enter(button);
+        s.Run("wait 278");
         Assert.Empty(Figures());
         s.Run("wait 1");
         return s;
@@ -104,7 +103,7 @@ public class GameTests
     }
 
     [Fact]
-    public void GameIIClearsAt54AndDecidesOnlyUndecidedFigures()
+    public void GameIIClearsAt54AndBringsANewGrid()
     {
         Session s = Play("Button_GameII");
         Game_FinishJudge.score = 52;

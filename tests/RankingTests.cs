@@ -35,9 +35,7 @@ public class RankingTests
     [Fact]
     public void TheRankingListsEachBoardsTop10BestFirstAndATapLeadsBackToTheTitle()
     {
-        Session s = Session.AtTitle();
-        s.Click("Button_Ranking");
-        s.Run("wait 105");
+        Session s = Session.Enter("Button_Ranking");
         for (int i = 1; i <= 11; i++) Submit(s, "submitii", "P" + i, i * 7 % 12);
         Submit(s, "submiti", "AYA", 10);
         Submit(s, "submiti", "BEN", 30);
@@ -61,9 +59,7 @@ public class RankingTests
     [Fact]
     public void TheSampleScoreboardShowsTheLastRankingAndThePlayerCount()
     {
-        Session s = Session.AtTitle();
-        s.Click("Button_Ranking");
-        s.Run("wait 105");
+        Session s = Session.Enter("Button_Ranking");
         Submit(s, "submitii", "AYA", 8);
         Submit(s, "submitii", "BEN", 12);
         s.Run("scene submitii", "scene scoreboard");

@@ -2,18 +2,10 @@ using Xunit;
 
 public class ScreenTests
 {
-    private static Session Enter(string button)
-    {
-        Session s = Session.AtTitle();
-        s.Click(button);
-        s.Run("wait 105");
-        return s;
-    }
-
     [Fact]
     public void TheManualKeepsTheTitleMusicAndATapLeadsBack()
     {
-        Session s = Enter("Button_Manual");
+        Session s = Session.Enter("Button_Manual");
         Assert.EndsWith("bgm 0\nse 1\nscene manual\n", s.Printed);
         Assert.Equal("font_41", GameTests.Chips("CharParent_GameINC"));
         Assert.Equal("font_41,font_41", GameTests.Chips("CharParent_GameIINC"));
@@ -24,7 +16,7 @@ public class ScreenTests
     [Fact]
     public void TheSoundTestPlaysATrackAndTheOkButtonLeadsBackToTheTitleMusic()
     {
-        Session s = Enter("Button_STest");
+        Session s = Session.Enter("Button_STest");
         Assert.EndsWith("bgm stop\nscene stest\nbgm stop\n", s.Printed);
         Assert.Equal("font_51,font_47,font_53,font_46,font_36,font_0,font_52,font_37,font_51,font_52",
             GameTests.Chips("CharParent_STestNC"));
@@ -41,7 +33,7 @@ public class ScreenTests
     [Fact]
     public void TheSoundTestNumbersWrapBothWaysAndTrackZeroStopsTheMusic()
     {
-        Session s = Enter("Button_STest");
+        Session s = Session.Enter("Button_STest");
         s.Click("Button_BPrev");
         Assert.Equal("font_16,font_21", GameTests.Chips("CharParent_BGMTrack"));
         Assert.Equal("bgm 4\n", s.Click("Button_BPlay"));

@@ -28,6 +28,15 @@ public class Session
         return new Session("wait 240");
     }
 
+    /// <summary>A new player past the title, into the scene of the button tapped there.</summary>
+    public static Session Enter(string button)
+    {
+        Session s = AtTitle();
+        s.Click(button);
+        s.Run("wait 105");
+        return s;
+    }
+
     public string Printed => output.ToString();
 
     /// <summary>Runs the commands and gives what they printed.</summary>
