@@ -50,7 +50,7 @@ namespace UnityEngine
             foreach (GameObject o in destroyed)
             {
                 o.transform.parent = null;
-                objects.RemoveAll(x => Within(x, o));
+                objects.RemoveAll(x => Up(x, g => g == o));
             }
             destroyed.Clear();
             Input.mouseDown = false;
@@ -65,7 +65,7 @@ namespace UnityEngine
         public static void LoadScene(string name)
         {
             nextScene = null;
-            objects.RemoveAll(o => !Kept(o));
+            objects.RemoveAll(o => !Up(o, g => g.kept));
             sceneName = name;
             Console.WriteLine("scene " + name);
             buildScene(name);
@@ -103,20 +103,12 @@ namespace UnityEngine
                 ?.Invoke(c, null);
         }
 
-        private static bool Within(GameObject o, GameObject ancestor)
+        /// <summary>Whether the object or one of its ancestors fits.</summary>
+        private static bool Up(GameObject o, Predicate<GameObject> fits)
         {
             for (Transform t = o.transform; t != null; t = t.parent)
             {
-                if (t.gameObject == ancestor) return true;
-            }
-            return false;
-        }
-
-        private static bool Kept(GameObject o)
-        {
-            for (Transform t = o.transform; t != null; t = t.parent)
-            {
-                if (t.gameObject.kept) return true;
+                if (fits(t.gameObject)) return true;
             }
             return false;
         }
