@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 public class Ranking_ButtonCtrl : MonoBehaviour
 {
     private int pbn;
-    private int pbc, ranklc;
+    private int pbc, ranklc, replies;
     private SoundManager soundM;
     // Use this for initialization
     void Start()
@@ -33,16 +33,17 @@ public class Ranking_ButtonCtrl : MonoBehaviour
     {
         if (ranklc > 0)
         {
-            ranklc--;
-            // Steps are 30 frames apart so each fetch has time to return before its text is read;
+            // Each text is read only once its fetch has called back, however long the reply takes;
             // both boards share one QuickRanking, so the class name is switched between fetches.
+            if ((ranklc == 92 && replies < 1) || (ranklc == 2 && replies < 2)) return;
+            ranklc--;
             if (ranklc == 151)
             {
                 GameObject.Find("QuickRanking").GetComponent<QuickRanking>().rankingClassName = "GameI_Ranking";
             }
             else if (ranklc == 121)
             {
-                GameObject.Find("QuickRanking").GetComponent<QuickRanking>().FetchRanking(null);
+                GameObject.Find("QuickRanking").GetComponent<QuickRanking>().FetchRanking(() => replies++);
             }
             else if (ranklc == 91)
             {
@@ -54,7 +55,7 @@ public class Ranking_ButtonCtrl : MonoBehaviour
             }
             else if (ranklc == 31)
             {
-                GameObject.Find("QuickRanking").GetComponent<QuickRanking>().FetchRanking(null);
+                GameObject.Find("QuickRanking").GetComponent<QuickRanking>().FetchRanking(() => replies++);
             }
             else if (ranklc == 1)
             {

@@ -13,6 +13,9 @@ public class QuickRanking : MonoBehaviour
     public string rankingClassName;
     public int PlayerCount { get; private set; }
     private string rankingText = "";
+    /// <summary>Frames before a fetch's reply lands, as on a slow connection; 0 answers at once.</summary>
+    internal static int latency;
+    private readonly List<(int frames, Action reply)> pending = new List<(int frames, Action reply)>();
 
     void Awake()
     {
@@ -23,9 +26,20 @@ public class QuickRanking : MonoBehaviour
     /// <summary>Takes the board's top 10, highest score first.</summary>
     public void FetchRanking(Action callback)
     {
-        rankingText = string.Join("\n", Board().OrderByDescending(e => e.score).Take(10)
+        string text = string.Join("\n", Board().OrderByDescending(e => e.score).Take(10)
             .Select((e, i) => (i + 1) + ". " + e.name + " " + e.score));
-        callback?.Invoke();
+        Action reply = () => { rankingText = text; callback?.Invoke(); };
+        if (latency == 0) reply();
+        else pending.Add((latency, reply));
+    }
+
+    /// <summary>Lands each reply whose frames have run out.</summary>
+    void Update()
+    {
+        List<(int frames, Action reply)> due = pending.FindAll(p => p.frames == 1);
+        for (int i = 0; i < pending.Count; i++) pending[i] = (pending[i].frames - 1, pending[i].reply);
+        pending.RemoveAll(p => p.frames == 0);
+        due.ForEach(p => p.reply());
     }
 
     /// <summary>The ranking that the last fetch took, a line per entry.</summary>

@@ -57,6 +57,22 @@ public class RankingTests
     }
 
     [Fact]
+    public void OnASlowConnectionEachBoardShowsItsOwnReply()
+    {
+        Session s = Session.Enter("Button_Ranking");
+        Submit(s, "submiti", "AYA", 10);
+        Submit(s, "submitii", "BEN", 20);
+        s.Click("Button_OK");
+        s.Run("wait 105");
+        // Each reply lands 40 frames after its fetch, past the 30 frames between the steps.
+        QuickRanking.latency = 40;
+        s.Click("Button_Ranking");
+        s.Run("wait 105", "wait 250");
+        Assert.Equal("1. AYA 10", Session.Get<Text>("GameI_Ranking").text);
+        Assert.Equal("1. BEN 20", Session.Get<Text>("GameII_Ranking").text);
+    }
+
+    [Fact]
     public void TheSampleScoreboardShowsTheLastRankingAndThePlayerCount()
     {
         Session s = Session.Enter("Button_Ranking");

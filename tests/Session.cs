@@ -18,6 +18,7 @@ public class Session
         Console.SetOut(output);
         // The ranking boards stand in for a server that lasts the whole run; each session is a run.
         QuickRanking.boards.Clear();
+        QuickRanking.latency = 0;
         player = new Player();
         Run(commands);
     }
