@@ -137,7 +137,7 @@ public class Game_FinishJudge : MonoBehaviour
                         else if (col.GetComponent<Game_AngelCtrl>().GetHap() == 0)
                         {
                             // Marked before scoring so the same figure can't score again.
-                            col.GetComponent<Game_AngelCtrl>().SetHap(0x1F);
+                            col.GetComponent<Game_AngelCtrl>().SetHap(31);
                             if (col.GetComponent<Game_AngelCtrl>().GetAngelF())
                             {
                                 soundM.sePlay(3, 0.75f);
@@ -303,7 +303,7 @@ public class Game_FinishJudge : MonoBehaviour
                         }
                         else if (col.GetComponent<Game_AngelCtrl>().GetHap() == 0)
                         {
-                            col.GetComponent<Game_AngelCtrl>().SetHap(0x1F);
+                            col.GetComponent<Game_AngelCtrl>().SetHap(31);
                             if (col.GetComponent<Game_AngelCtrl>().GetAngelF())
                             {
                                 soundM.sePlay(3, 0.75f);
