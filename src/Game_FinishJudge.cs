@@ -47,7 +47,7 @@ public class Game_FinishJudge : MonoBehaviour
     void Update()
     {
         int i, j;
-        //1グラム
+        //ゲームⅠ
         if (gamem == 0)
         {
             //フェーズ分岐
@@ -218,7 +218,7 @@ public class Game_FinishJudge : MonoBehaviour
                 }
             }
         }
-        //2グラム
+        //ゲームⅡ
         else
         {
             //フェーズ分岐
