@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 public class Submit_NameSend : MonoBehaviour
 {
     private bool submitf;
-    private string name;
+    private string playerName;
     private InputField nameIF;
     private Text yscoreT;
     private QuickRanking rankQR;
@@ -38,14 +38,14 @@ public class Submit_NameSend : MonoBehaviour
         if(!submitf)
         {
             submitf = true;
-            name = nameIF.text;
+            playerName = nameIF.text;
             if (SceneManager.GetActiveScene().name == "submiti")
             {
-                rankQR.SaveRanking(name, Game_FinishJudge.score, null);
+                rankQR.SaveRanking(playerName, Game_FinishJudge.score, null);
             }
             else
             {
-                rankQR.SaveRanking(name, Game_FinishJudge.score, null);
+                rankQR.SaveRanking(playerName, Game_FinishJudge.score, null);
             }
         }
     }
