@@ -11,7 +11,6 @@ public class CharChip : MonoBehaviour
     SpriteRenderer sr = GetComponent<SpriteRenderer>();
     Sprite[] sprites = Resources.LoadAll<Sprite>("Images/");
     // An index with no matching font_ sprite, such as -1, leaves the chip without a sprite.
-    Sprite found = Array.Find<Sprite>(sprites, (sprite) => sprite.name.Equals(name));
-    sr.sprite = found;
+    sr.sprite = Array.Find<Sprite>(sprites, (sprite) => sprite.name.Equals(name));
   }
 }
