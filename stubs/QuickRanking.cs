@@ -36,8 +36,8 @@ public class QuickRanking : MonoBehaviour
     /// <summary>Lands each reply whose frames have run out.</summary>
     void Update()
     {
-        List<(int frames, Action reply)> due = pending.FindAll(p => p.frames == 1);
         for (int i = 0; i < pending.Count; i++) pending[i] = (pending[i].frames - 1, pending[i].reply);
+        List<(int frames, Action reply)> due = pending.FindAll(p => p.frames == 0);
         pending.RemoveAll(p => p.frames == 0);
         due.ForEach(p => p.reply());
     }
